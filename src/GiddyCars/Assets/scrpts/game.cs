@@ -35,6 +35,9 @@ public class game : MonoBehaviour {
     }
     
    void Start(){
+    trailerObject = GameObject.FindGameObjectWithTag("trailer");
+    if(trailerObject)
+        isTrailer = true;
     }
     
    void Update(){
