@@ -19,7 +19,7 @@ public class Joystick : MonoBehaviour {
     Touch? TouchOnPad() {
         Rect pad = GetComponent<GUITexture>().pixelInset;
         foreach (Touch t in Input.touches)
-            if (t.position.x >= pad.x && t.position.x <= pad.x + pad.width && t.position.y >= pad.y && t.position.y <= pad.y + pad.height)
+            if (pad.Contains(t.position))
                 return t;
         return null;
     }
