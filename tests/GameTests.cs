@@ -66,7 +66,6 @@ public class GameTests {
         Assert.All(Wheels(), w => Assert.Equal(-car.maxTorque * Time.deltaTime, w.motorTorque));
         Input.Release(KeyCode.S);
         car.rigidbody.velocity = new Vector3(0, 0, 3);
-        Input.Press(KeyCode.Space);
         Level.Touch("Brake Pad");
         Scene.Frame();
         Assert.All(Wheels(), w => { Assert.Equal(car.brakeTorque, w.brakeTorque); Assert.Equal(0, w.motorTorque); });
@@ -100,6 +99,10 @@ public class GameTests {
         Scene.Frame();
         Assert.False(level.connected);
         Assert.Null(guide.parent);
+        Lay(false);
+        Level.Touch("Connect Pad");
+        Scene.Frame();
+        Assert.False(level.connected);
     }
 
     [Fact]

@@ -54,9 +54,7 @@ public class Car : MonoBehaviour {
 	void FixedUpdate ()
 	{
         if(!clear && !crashed){
-            if(Input.GetKey(KeyCode.Space) || clear){
-                carSpeed = (int)(rigidbody.velocity.magnitude * 5);
-            }
+            carSpeed = (int)(rigidbody.velocity.magnitude * 5);
         if (joyBrake.tapCount > 0 || Input.GetKey(KeyCode.DownArrow) || Input.GetKey(KeyCode.S) && !crashed && !crashed || clear)
 		{ //for brakes
 			if(carSpeed > 0.01f ||!(carSpeed >= -0.01f)){   
@@ -114,6 +112,7 @@ public class Car : MonoBehaviour {
 		if(!connectPhase){
 			GameObject guide = GameObject.FindGameObjectWithTag("guide");
             GameObject hook = GameObject.FindGameObjectWithTag("hook");
+            if(guide != null && hook != null){
             float dis;
             dis = Vector3.Distance(guide.transform.position,hook.transform.position);
                 if(dis >= 0.3){       
@@ -123,6 +122,7 @@ public class Car : MonoBehaviour {
                         else
                         guide.GetComponent<Guide>().DisconnectTrailer();
                     }
+            }
 			connectPhase = true;  
 			}
 		}else{
