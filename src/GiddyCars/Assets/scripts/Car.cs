@@ -55,9 +55,9 @@ public class Car : MonoBehaviour {
 	{
         if(!clear && !crashed){
             carSpeed = (int)(rigidbody.velocity.magnitude * 5);
-        if (joyBrake.tapCount > 0 || Input.GetKey(KeyCode.DownArrow) || Input.GetKey(KeyCode.S) && !crashed && !crashed || clear)
+        if (joyBrake.tapCount > 0 || Input.GetKey(KeyCode.DownArrow) || Input.GetKey(KeyCode.S) && !crashed || clear)
 		{ //for brakes
-			if(carSpeed > 0.01f ||!(carSpeed >= -0.01f)){   
+			if(carSpeed > 0.01f || carSpeed < -0.01f){   
 						backLeft.brakeTorque = brakeTorque;
 						backRight.brakeTorque = brakeTorque;
 						frontLeft.brakeTorque = brakeTorque;
@@ -97,10 +97,10 @@ public class Car : MonoBehaviour {
 						frontRight.motorTorque = 0;
 					}
 				 }
-            float yy=joySteer.position.x;
+            float steer=joySteer.position.x;
 			
-			yy = Mathf.Clamp(yy,-1.0f,1.0f);
-			wheelAngle =Mathf.MoveTowards(wheelAngle, yy*maxAngle, Time.deltaTime*turnSpeed); 
+			steer = Mathf.Clamp(steer,-1.0f,1.0f);
+			wheelAngle =Mathf.MoveTowards(wheelAngle, steer*maxAngle, Time.deltaTime*turnSpeed); 
 			frontRight.steerAngle = wheelAngle; //turn the front wheels to the sides that we're moving to
 			frontLeft.steerAngle = wheelAngle;
         }   
