@@ -214,6 +214,9 @@ namespace UnityEngine {
     public static class Screen {
         public static int width = 1024, height = 768, sleepTimeout;
     }
+    public static class SleepTimeout {
+        public const int NeverSleep = -1;
+    }
     public static class Application {
         public static int loadedLevel, levelCount = 1;
         public static void LoadLevel(int level) {

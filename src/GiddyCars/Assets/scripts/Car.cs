@@ -40,7 +40,7 @@ public class Car : MonoBehaviour {
  
     // Use this for initialization
     void Start () {
-		Screen.sleepTimeout = -1;    		
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;    		
         rigidbody.centerOfMass = new Vector3(0, -0.05f, 0);
         
         gameScript = GameObject.FindGameObjectWithTag("game").GetComponent<game>();
