@@ -21,8 +21,8 @@ public class CarParkingSpot : MonoBehaviour {
     parkB = gameObject.collider.bounds; //spot box
     GameObject[] sensors;
 	sensors = GameObject.FindGameObjectsWithTag("carsensor"); //all the car sensors
-    foreach (GameObject wheel in sensors){ 
-        if(parkB.Contains(wheel.transform.position)) //if the sensors fall inside of the spot collider
+    foreach (GameObject sensor in sensors){ 
+        if(parkB.Contains(sensor.transform.position)) //if the sensors fall inside of the spot collider
         num++; //count how many sensors
     }
     if (num >= 4) //if all the sensors are inside the parking box, we can say the object is parked.

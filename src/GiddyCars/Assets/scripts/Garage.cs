@@ -53,8 +53,8 @@ public class Garage : MonoBehaviour {
         parkB = gameObject.collider.bounds; //spot box
     GameObject[] sensors;
 	sensors = GameObject.FindGameObjectsWithTag("sensor"); //all the trailer sensors
-    foreach (GameObject wheel in sensors){ 
-        if(parkB.Contains(wheel.transform.position)) //if the sensors fall inside of the spot collider
+    foreach (GameObject sensor in sensors){ 
+        if(parkB.Contains(sensor.transform.position)) //if the sensors fall inside of the spot collider
         num++;
     }
     if (num >= 5)
