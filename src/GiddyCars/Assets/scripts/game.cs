@@ -111,7 +111,6 @@ public class game : MonoBehaviour {
     
    void OnGUI(){
     GUI.skin = skin;
-    string time = FormatTime();
     if(isTrailer){
         if(connected){
             if(!trailerParked)
